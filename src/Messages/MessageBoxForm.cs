@@ -62,7 +62,7 @@ namespace Messages
             form._labelControl.Text = message;
             form.Text = caption;
 
-            form.Message = new XtraMessageBoxArgs(lookAndFeel, owner, message, caption, results, iconResult, (int)defaultButton, allowHtmlText, sound);
+            form.Message = new XtraMessageBoxArgs(lookAndFeel, owner, message, caption, results, iconResult, (int)defaultButton / 256, allowHtmlText, sound);
             // With no owner the box could open behind other windows, so it is kept on top.
             if (owner == null) form.TopMost = true;
             return form.ShowMessageBoxDialog();
