@@ -1,0 +1,33 @@
+using System.Drawing;
+using System.Windows.Forms;
+using PELDEBEX.Library.FormLibrary;
+using Xunit;
+
+namespace Tests
+{
+    public class FormUtilsTests
+    {
+        [Fact]
+        public void SwitchButtonsGivesTheResultsInButtonOrder()
+        {
+            Assert.Equal(new[] { DialogResult.Abort, DialogResult.Retry, DialogResult.Ignore }, FormUtils.SwitchButtons(MessageBoxButtons.AbortRetryIgnore));
+            Assert.Equal(new[] { DialogResult.OK }, FormUtils.SwitchButtons(MessageBoxButtons.OK));
+            Assert.Equal(new[] { DialogResult.OK, DialogResult.Cancel }, FormUtils.SwitchButtons(MessageBoxButtons.OKCancel));
+            Assert.Equal(new[] { DialogResult.Retry, DialogResult.Cancel }, FormUtils.SwitchButtons(MessageBoxButtons.RetryCancel));
+            Assert.Equal(new[] { DialogResult.Yes, DialogResult.No }, FormUtils.SwitchButtons(MessageBoxButtons.YesNo));
+            Assert.Equal(new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel }, FormUtils.SwitchButtons(MessageBoxButtons.YesNoCancel));
+            Assert.Empty(FormUtils.SwitchButtons((MessageBoxButtons)99));
+        }
+
+        [Fact]
+        public void SwitchIconsMapsTheSharedValuesAndNone()
+        {
+            Assert.Same(SystemIcons.Asterisk, FormUtils.SwitchIcons(MessageBoxIcon.Information));
+            Assert.Same(SystemIcons.Hand, FormUtils.SwitchIcons(MessageBoxIcon.Error));
+            Assert.Same(SystemIcons.Hand, FormUtils.SwitchIcons(MessageBoxIcon.Stop));
+            Assert.Same(SystemIcons.Warning, FormUtils.SwitchIcons(MessageBoxIcon.Exclamation));
+            Assert.Same(SystemIcons.Question, FormUtils.SwitchIcons(MessageBoxIcon.Question));
+            Assert.Null(FormUtils.SwitchIcons(MessageBoxIcon.None));
+        }
+    }
+}
