@@ -59,7 +59,7 @@ namespace DevExpress.XtraEditors
 
             var buttons = Message.Buttons.Select(result => new Button
             {
-                Text = Localizer.Active.GetLocalizedString(CaptionId(result)),
+                Text = Localizer.Active.GetLocalizedString((StringId)Enum.Parse(typeof(StringId), $"XtraMessageBox{result}ButtonText", true)),
                 DialogResult = result,
                 Size = _buttonSize
             }).ToArray();
@@ -81,20 +81,6 @@ namespace DevExpress.XtraEditors
             base.OnPaint(e);
             if (Message?.Icon != null) e.Graphics.DrawIcon(Message.Icon, Gap, Gap);
             TextRenderer.DrawText(e.Graphics, Message?.Text, Font, MessageRectangle, ForeColor, TextFormatFlags.WordBreak);
-        }
-
-        private static StringId CaptionId(DialogResult result)
-        {
-            switch (result)
-            {
-                case DialogResult.Cancel: return StringId.XtraMessageBoxCancelButtonText;
-                case DialogResult.Abort: return StringId.XtraMessageBoxAbortButtonText;
-                case DialogResult.Retry: return StringId.XtraMessageBoxRetryButtonText;
-                case DialogResult.Ignore: return StringId.XtraMessageBoxIgnoreButtonText;
-                case DialogResult.Yes: return StringId.XtraMessageBoxYesButtonText;
-                case DialogResult.No: return StringId.XtraMessageBoxNoButtonText;
-                default: return StringId.XtraMessageBoxOkButtonText;
-            }
         }
     }
 }

@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using PELDEBEX.Library.FormLibrary;
 using Xunit;
+using static System.Windows.Forms.DialogResult;
 
 namespace Tests
 {
@@ -10,12 +11,12 @@ namespace Tests
         [Fact]
         public void SwitchButtonsGivesTheResultsInButtonOrder()
         {
-            Assert.Equal(new[] { DialogResult.Abort, DialogResult.Retry, DialogResult.Ignore }, FormUtils.SwitchButtons(MessageBoxButtons.AbortRetryIgnore));
-            Assert.Equal(new[] { DialogResult.OK }, FormUtils.SwitchButtons(MessageBoxButtons.OK));
-            Assert.Equal(new[] { DialogResult.OK, DialogResult.Cancel }, FormUtils.SwitchButtons(MessageBoxButtons.OKCancel));
-            Assert.Equal(new[] { DialogResult.Retry, DialogResult.Cancel }, FormUtils.SwitchButtons(MessageBoxButtons.RetryCancel));
-            Assert.Equal(new[] { DialogResult.Yes, DialogResult.No }, FormUtils.SwitchButtons(MessageBoxButtons.YesNo));
-            Assert.Equal(new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel }, FormUtils.SwitchButtons(MessageBoxButtons.YesNoCancel));
+            Assert.Equal(new[] { Abort, Retry, Ignore }, FormUtils.SwitchButtons(MessageBoxButtons.AbortRetryIgnore));
+            Assert.Equal(new[] { OK }, FormUtils.SwitchButtons(MessageBoxButtons.OK));
+            Assert.Equal(new[] { OK, Cancel }, FormUtils.SwitchButtons(MessageBoxButtons.OKCancel));
+            Assert.Equal(new[] { Retry, Cancel }, FormUtils.SwitchButtons(MessageBoxButtons.RetryCancel));
+            Assert.Equal(new[] { Yes, No }, FormUtils.SwitchButtons(MessageBoxButtons.YesNo));
+            Assert.Equal(new[] { Yes, No, Cancel }, FormUtils.SwitchButtons(MessageBoxButtons.YesNoCancel));
             Assert.Empty(FormUtils.SwitchButtons((MessageBoxButtons)99));
         }
 

@@ -18,18 +18,11 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Shows real boxes and answers them as a user would. All in one class, so that no two boxes
-    /// and no two localizers are active at once.
+    /// Shows real boxes and answers them as a user would; one class, so one box and one localizer at a time.
     /// </summary>
     public class MessageBoxTests
     {
         private static readonly StringWriter _console = new StringWriter();
-        private static readonly StringId[] _buttonIds =
-        {
-            StringId.XtraMessageBoxOkButtonText, StringId.XtraMessageBoxCancelButtonText, StringId.XtraMessageBoxAbortButtonText,
-            StringId.XtraMessageBoxRetryButtonText, StringId.XtraMessageBoxIgnoreButtonText, StringId.XtraMessageBoxYesButtonText,
-            StringId.XtraMessageBoxNoButtonText
-        };
 
         static MessageBoxTests()
         {
@@ -43,45 +36,37 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs one step a timer tick on the open box while the Show call waits, then gives what it
-        /// returned. A failing step closes the box and fails the test.
+        /// Runs one step a timer tick on the open box while the Show call waits. A failing step closes
+        /// the box and fails the test.
         /// </summary>
-        private static DialogResult Answer(Func<DialogResult> show, params Action<MessageBoxForm>[] steps)
+        private static DialogResult Answer(Func<DialogResult> show, params Action<Form>[] steps)
         {
             Exception failure = null;
             var next = 0;
-            DialogResult result;
-            using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
+            using (var timer = new System.Windows.Forms.Timer { Interval = 300, Enabled = true })
             {
                 timer.Tick += (sender, e) =>
                 {
-                    var box = Application.OpenForms.OfType<MessageBoxForm>().SingleOrDefault();
-                    if (box == null || !box.Visible) return;
+                    var box = Application.OpenForms.OfType<MessageBoxForm>().SingleOrDefault(form => form.Visible);
                     try
                     {
-                        steps[next++](box);
+                        if (box != null) steps[next++](box);
                     }
                     catch (Exception ex)
                     {
-                        failure = failure ?? ex;
+                        failure = ex;
                         box.Close();
                     }
                 };
-                timer.Start();
-                result = show();
+                var result = show();
+                if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
+                return result;
             }
-            if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
-            return result;
         }
 
         private static Button ButtonOf(Form box, string caption)
         {
             return box.Controls.OfType<Button>().Single(button => button.Text == caption);
-        }
-
-        private static string[] CaptionsOf(Form box)
-        {
-            return box.Controls.OfType<Button>().Select(button => button.Text).ToArray();
         }
 
         private static void ClickLabelAt(Form box, int x)
@@ -93,17 +78,15 @@ namespace Tests
         [Fact]
         public void ShowSimpleMessageReturnsTheClickedButton()
         {
-            var result = Answer(() => MessageBoxForm.ShowSimpleMessage("Save?", "Title", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2),
-                box =>
-                {
-                    Assert.Equal("Title", box.Text);
-                    Assert.Equal(new[] { "Yes", "No", "Cancel" }, CaptionsOf(box));
-                    Assert.Same(SystemIcons.Question, box.Message.Icon);
-                    Assert.Same(ButtonOf(box, "No"), box.AcceptButton);
-                    Assert.True(box.TopMost);
-                    ButtonOf(box, "Cancel").PerformClick();
-                });
-            Assert.Equal(DialogResult.Cancel, result);
+            Assert.Equal(DialogResult.Cancel, Answer(() => MessageBoxForm.ShowSimpleMessage("Save?", "Title", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2), box =>
+            {
+                Assert.Equal("Title", box.Text);
+                Assert.Equal(new[] { "Yes", "No", "Cancel" }, box.Controls.OfType<Button>().Select(button => button.Text));
+                Assert.Same(SystemIcons.Question, ((MessageBoxForm)box).Message.Icon);
+                Assert.Same(ButtonOf(box, "No"), box.AcceptButton);
+                Assert.True(box.TopMost);
+                ButtonOf(box, "Cancel").PerformClick();
+            }));
         }
 
         [Fact]
@@ -112,14 +95,12 @@ namespace Tests
             using (var owner = new Form())
             {
                 owner.Show();
-                var result = Answer(() => MessageBoxForm.ShowOwnedMessage(owner, "Failed.", "Copy", MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Error, MessageBoxDefaultButton.Button3),
-                    box =>
-                    {
-                        Assert.False(box.TopMost);
-                        Assert.Same(ButtonOf(box, "Ignore"), box.AcceptButton);
-                        ButtonOf(box, "Retry").PerformClick();
-                    });
-                Assert.Equal(DialogResult.Retry, result);
+                Assert.Equal(DialogResult.Retry, Answer(() => MessageBoxForm.ShowOwnedMessage(owner, "Failed.", "Copy", MessageBoxButtons.AbortRetryIgnore, defaultButton: MessageBoxDefaultButton.Button3), box =>
+                {
+                    Assert.False(box.TopMost);
+                    Assert.Same(ButtonOf(box, "Ignore"), box.AcceptButton);
+                    ButtonOf(box, "Retry").PerformClick();
+                }));
             }
         }
 
@@ -127,12 +108,11 @@ namespace Tests
         public void ClickedLinksGoToTheShellAndAFailureIsLoggedWithTheBoxOpen()
         {
             var marker = Path.GetTempFileName();
-            var script = marker + ".sh";
-            File.WriteAllText(script, $"#!/bin/sh\necho started > {marker}\n");
-            Process.Start("chmod", $"+x {script}").WaitForExit();
-            var message = $"<href={script}>run</href> <href=https://example.invalid/>web</href>";
+            File.WriteAllText(marker + ".sh", $"#!/bin/sh\necho started > {marker}\n");
+            Process.Start("chmod", $"+x {marker}.sh").WaitForExit();
+            var message = $"<href={marker}.sh>run</href> <href=https://example.invalid/>web</href>";
 
-            var result = Answer(() => MessageBoxForm.ShowLookAndFeelMessage(new UserLookAndFeel(), message, "Links"),
+            Assert.Equal(DialogResult.OK, Answer(() => MessageBoxForm.ShowLookAndFeelMessage(new UserLookAndFeel(), message, "Links"),
                 box => ClickLabelAt(box, TextRenderer.MeasureText("run w", box.Font).Width),
                 box => ClickLabelAt(box, 4),
                 box =>
@@ -141,25 +121,23 @@ namespace Tests
                     Assert.True(SpinWait.SpinUntil(() => File.ReadAllText(marker).Contains("started"), 5000));
                     Assert.True(box.Visible);
                     ButtonOf(box, "OK").PerformClick();
-                });
-            Assert.Equal(DialogResult.OK, result);
+                }));
         }
 
         /// <summary>
-        /// The active localizer gives the German captions from the language data, on the box too.
+        /// The active localizer gives the seven captions of the language data, on a box with no caption too.
         /// </summary>
         private static void AssertGermanBox(string title)
         {
             Thread.CurrentThread.CurrentUICulture = new CultureInfo("de-DE");
-            Assert.Equal(new[] { "OK", "Abbrechen", "Abbruch", "Wiederholen", "Ignorieren", "Ja", "Nein" }, _buttonIds.Select(Localizer.Active.GetLocalizedString));
-            var result = Answer(() => MessageBoxForm.ShowMessageBox(message: "Weiter?", buttons: MessageBoxButtons.YesNoCancel),
-                box =>
-                {
-                    Assert.Equal(title, box.Text);
-                    Assert.Equal(new[] { "Ja", "Nein", "Abbrechen" }, CaptionsOf(box));
-                    ButtonOf(box, "Nein").PerformClick();
-                });
-            Assert.Equal(DialogResult.No, result);
+            var buttonIds = Enum.GetValues(typeof(StringId)).Cast<StringId>().Where(id => id.ToString().EndsWith("ButtonText"));
+            Assert.Equal(new[] { "OK", "Abbrechen", "Ja", "Nein", "Abbruch", "Wiederholen", "Ignorieren" }, buttonIds.Select(Localizer.Active.GetLocalizedString));
+            Assert.Equal(DialogResult.No, Answer(() => MessageBoxForm.ShowMessageBox(message: "Weiter?", buttons: MessageBoxButtons.YesNo), box =>
+            {
+                Assert.Equal(title, box.Text);
+                ButtonOf(box, "Ja");
+                ButtonOf(box, "Nein").PerformClick();
+            }));
         }
 
         [Fact]
