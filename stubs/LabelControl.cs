@@ -32,15 +32,14 @@ namespace DevExpress.XtraEditors
             {
                 var links = new List<Link>();
                 var removed = 0;
-                var text = _linkMarkup.Replace(value ?? "", m =>
+                base.Text = !AllowHtmlString ? value : _linkMarkup.Replace(value ?? "", m =>
                 {
                     links.Add(new Link(m.Index - removed, m.Groups[2].Length, m.Groups[1].Value));
                     removed += m.Length - m.Groups[2].Length;
                     return m.Groups[2].Value;
                 });
-                base.Text = AllowHtmlString ? text : value;
                 Links.Clear();
-                if (AllowHtmlString) links.ForEach(link => Links.Add(link));
+                links.ForEach(link => Links.Add(link));
                 SetBoundsCore(Left, Top, Width, Height, BoundsSpecified.Height);
             }
         }
