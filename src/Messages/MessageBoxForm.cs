@@ -35,16 +35,18 @@ namespace Messages
         /// </summary>
         private void LabelControl_HyperlinkClick(object sender, HyperlinkClickEventArgs e)
         {
-            var p = new Process { StartInfo = { FileName = e.Link, Verb = "open", WindowStyle = ProcessWindowStyle.Normal } };
-            try
+            using (var p = new Process { StartInfo = { FileName = e.Link, Verb = "open", WindowStyle = ProcessWindowStyle.Normal } })
             {
-                p.Start();
-            }
-            catch (Exception ex)
-            {
-                // A failure to start is only logged, so the message box stays open and the click
-                // just does nothing.
-                _logger.LogError(ex, "Could not open web page or email client...");
+                try
+                {
+                    p.Start();
+                }
+                catch (Exception ex)
+                {
+                    // A failure to start is only logged, so the message box stays open and the click
+                    // just does nothing.
+                    _logger.LogError(ex, "Could not open web page or email client...");
+                }
             }
         }
 
@@ -91,7 +93,7 @@ namespace Messages
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            e.Graphics.FillRectangle(new SolidBrush(BackColor), MessageRectangle);
+            using (var brush = new SolidBrush(BackColor)) e.Graphics.FillRectangle(brush, MessageRectangle);
             _labelControl.Location = MessageRectangle.Location;
             _labelControl.Width = MessageRectangle.Width;
         }
